@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace PELDEBEX.ServerCluster.Database
+{
+    /// <summary>
+    /// Named values for a command.
+    /// </summary>
+    public class Parameters : Dictionary<string, object>
+    {
+    }
+}
