@@ -25,12 +25,12 @@ namespace PELDEBEX.ServerCluster.Tests
             // User, type, key, param data, minutes ago, removed.
             foreach (var row in new[]
             {
-                new object[] { Alice, 1, "a", "carol;;x", 5, 0 },
-                new object[] { Alice, 2, "b", "carolyn;;x", 4, 0 },
-                new object[] { Alice, 3, "c", "dave;;x", 3, 0 },
-                new object[] { Alice, 1, "d", "dave;;x", 1, 1 },
-                new object[] { Guid.NewGuid(), 1, "e", "carol;;x", 2, 0 },
-                new object[] { Alice, 4, "f", DBNull.Value, 6, 0 },
+                new object[] { Alice, 1, "a", "carol;;", 5, 0 },
+                new object[] { Alice, 2, "b", "carolyn;;", 4, 0 },
+                new object[] { Alice, 3, "c", "dave;;", 3, 0 },
+                new object[] { Alice, 1, "d", "dave;;", 1, 1 },
+                new object[] { Guid.NewGuid(), 1, "e", "carol;;", 2, 0 },
+                new object[] { Alice, DBNull.Value, "f", DBNull.Value, 6, 0 },
             })
             {
                 var command = new NpgsqlCommand("INSERT INTO EventLog VALUES (gen_random_uuid(), $1, $2, $3, $4, LOCALTIMESTAMP - $5 * INTERVAL '1 minute', 1, $6)", connection);
