@@ -19,9 +19,7 @@ namespace PELDEBEX.ServerCluster.Event.EventLog
 
             var p = new Parameters();
             p.Add("@userId", userId);
-            var result = EntityDao<EventLog>.LoadAll(access, sql, p, 120);
-
-            return result;
+            return EntityDao<EventLog>.LoadAll(access, sql, p, 120);
         }
 
         public static IList<EventLog> ReadAllFiltered(Access access, IEnumerable<string> users, IList<int> types, Guid userId)
@@ -49,9 +47,7 @@ namespace PELDEBEX.ServerCluster.Event.EventLog
             p.Add("@userId", userId);
             for (int i = 0; i < userList.Count; i++)
                 p.Add("@user" + i, userList[i] + ";;%");
-            var result = EntityDao<EventLog>.LoadAll(access, sql, p, 120);
-
-            return result;
+            return EntityDao<EventLog>.LoadAll(access, sql, p, 120);
         }
 
         public static IList<EventLog> ReadRecentFiltered(Access access, IList<int> types, Guid userId, int number)
@@ -65,9 +61,7 @@ namespace PELDEBEX.ServerCluster.Event.EventLog
             p.Add("@userId", userId);
             // The count is passed to the loader, which trims the newest-first result to that many
             // rows.
-            var result = EntityDao<EventLog>.LoadAll(access, number, sql, p, 120);
-
-            return result;
+            return EntityDao<EventLog>.LoadAll(access, number, sql, p, 120);
         }
     }
 }
